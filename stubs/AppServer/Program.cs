@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
+using System.ServiceModel.Description;
 using System.Threading;
 using KSlInsrpBD.ServiceReference;
 
@@ -118,11 +119,13 @@ namespace AppServer
             return records;
         }
 
+        // The contract gives this operation no known types, so the names go back as one
+        // comma-separated string rather than an object[].
         public object AS_GetProviderNames()
         {
             RequireLogin();
             lock (providers)
-                return providers.Keys.ToArray<object>();
+                return string.Join(",", providers.Keys);
         }
 
         public object AS_GetParams(string ProviderName, ref object OwnerData)
@@ -162,6 +165,8 @@ namespace AppServer
             var endpoint = host.AddServiceEndpoint(typeof(IKSlInsrpWCF), new NetTcpBinding(SecurityMode.None),
                 "net.tcp://localhost:" + port + "/IKSlInsrpWCF");
             KactusDiscovery.KnownTypesBehavior.ApplyTo(endpoint);
+            // Without it Mono sends every fault with a generic text instead of its reason.
+            host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
             host.Open();
             return host;
         }
