@@ -334,18 +334,18 @@ namespace KSlInsrpBD
             catch (System.ServiceModel.CommunicationException ex)
             {
                 // On a communication or timeout failure the login does not throw. It sets
-                // p_data_out to 0, passes the message out through p_txtError, and returns 0.
-                // Because of this, a reconnect-driven login that cannot reach the server does not
-                // stop InicializaServer.
+                // p_data_out to 0, passes the message out through p_txtError, and returns 1, the
+                // failed-login result, so a reconnect-driven login that cannot reach the server
+                // stops InicializaServer with that message.
                 p_data_out = 0;
                 p_txtError = ex.Message;
-                return 0;
+                return 1;
             }
             catch (System.TimeoutException ex)
             {
                 p_data_out = 0;
                 p_txtError = ex.Message;
-                return 0;
+                return 1;
             }
             catch (System.Exception ex)
             {
@@ -643,10 +643,9 @@ namespace KSlInsrpBD
             // com. The saved g_valueA and g_valueB are used, so Set_Appserver must have run at
             // least once before any reconnect. Otherwise both are null.
             Set_Appserver(g_valueA, g_valueB);
-            // InicializaServer treats a return of 1 from ProgramLogin as a failed re-login and
-            // raises the stored error text. Any other value, including the 0 that ProgramLogin
-            // returns after a communication or timeout failure, lets the caller go on with the
-            // retry.
+            // InicializaServer treats a return of 1 from ProgramLogin as a failed re-login, including
+            // a communication or timeout failure, and raises the stored error text. Any other value
+            // lets the caller go on with the retry.
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
             {
                 throw (new System.Runtime.InteropServices.COMException(g_Txterror));
@@ -657,8 +656,12 @@ namespace KSlInsrpBD
         {
             g_valueA = valueA;
             g_valueB = valueB;
-            // Each call replaces com with a new channel and does not close the previous one. The
-            // two values are also kept for InicializaServer.
+            // Each call replaces com with a new channel and aborts the previous one, which after a
+            // dropped connection can't be closed. The two values are also kept for InicializaServer.
+            if (com != null)
+            {
+                ((System.ServiceModel.IClientChannel)(com)).Abort();
+            }
             com = new KactusDiscovery.ServiceWrapper<ServiceReference.IKSlInsrpWCF>(valueA, valueB).Channel;
         }
 

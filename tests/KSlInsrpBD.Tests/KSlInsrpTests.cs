@@ -238,14 +238,14 @@ public class KSlInsrpTests
     }
 
     [Fact]
-    public void DroppedSession_ProgramLogin_ReturnsZeroWithTheErrorText()
+    public void DroppedSession_ProgramLogin_ReturnsOneWithTheErrorText()
     {
         using (var s = new Session())
         {
             s.Drop();
             object output;
             string error;
-            Assert.Equal(0, s.Server.ProgramLogin(new object[] { "ana" }, out output, out error));
+            Assert.Equal(1, s.Server.ProgramLogin(new object[] { "ana" }, out output, out error));
             Assert.Equal(0, output);
             Assert.False(string.IsNullOrEmpty(error));
         }
