@@ -145,11 +145,11 @@ namespace KSlInsrpBD
             }
             try
             {
-                object variant1 = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref pDataIN, ref OwnerData);
+                object records = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref pDataIN, ref OwnerData);
                 // Params goes back to the COM caller as an empty string, not as the array the
                 // service returns by ref.
                 Params = "";
-                return variant1;
+                return records;
             }
             catch (System.ServiceModel.FaultException ex)
             {
@@ -158,16 +158,16 @@ namespace KSlInsrpBD
             catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
-                object variant1 = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref pDataIN, ref OwnerData);
+                object records = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref pDataIN, ref OwnerData);
                 Params = "";
-                return variant1;
+                return records;
             }
             catch (System.TimeoutException)
             {
                 InicializaServer();
-                object variant1 = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref pDataIN, ref OwnerData);
+                object records = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref pDataIN, ref OwnerData);
                 Params = "";
-                return variant1;
+                return records;
             }
             catch (System.Exception ex)
             {
