@@ -469,8 +469,7 @@ namespace KSlInsrpBD
             try
             {
                 object[] pData = (object[])pDataIN;
-                int nResult = com.GenerarRMT(pData);
-                return nResult;
+                return com.GenerarRMT(pData);
             }
             catch (System.ServiceModel.FaultException ex)
             {
